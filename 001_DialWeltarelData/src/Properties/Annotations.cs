@@ -156,6 +156,31 @@ namespace Dial.Weltarel.Data.Properties
     }
 
 
+    /// <summary>
+    ///     Indicates that the marked symbol is used implicitly (e.g. via reflection),
+    ///     so it is not reported as unused.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
+    public sealed class UsedImplicitlyAttribute : Attribute
+    {
+    }
+
+    /// <summary>
+    ///     Applied to an attribute: a symbol marked with that attribute counts as used implicitly.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
+    public sealed class MeansImplicitUseAttribute : Attribute
+    {
+    }
+
+    /// <summary>
+    ///     Indicates that the marked parameter or method takes a path to a file or folder.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Parameter)]
+    public class PathReferenceAttribute : Attribute
+    {
+    }
+
     // ASP.NET MVC attributes
 
     [AttributeUsage(AttributeTargets.Method | AttributeTargets.Parameter)]

@@ -42,6 +42,19 @@ namespace Dial.Weltarel.Data.Model.Culture
                 : translatedContent;
         }
 
+        /// <summary>
+        /// The default text (lcid 0) of the given type.
+        /// </summary>
+        public string GetLdi(TranslationType name)
+        {
+            return GetLdi(0, name);
+        }
+
+        public void SetLdi(string content, TranslationType name)
+        {
+            SetLdi(content, 0, name);
+        }
+
         public void SetLdi(
             string content, int lcid, TranslationType translationType)
         {

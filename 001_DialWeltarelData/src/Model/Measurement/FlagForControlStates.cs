@@ -1,4 +1,3 @@
-using Dial.Weltarel.Data.Model.Attribute;
 using Dial.Weltarel.Data.Model.Body;
 using Dial.Weltarel.Data.Model.Measurement;
 

@@ -1,8 +1,6 @@
-using Dial.Weltarel.Data.Model.Attribute;
 using Dial.Weltarel.Data.Model.Body;
 using Dial.Weltarel.Data.Model.Body.Shape;
 using Dial.Weltarel.Data.Model.Marketing;
-using Dial.Weltarel.Data.Report;
 
 namespace Dial.Weltarel.Data.Model.Article.Base
 {

@@ -1,0 +1,8 @@
+namespace Dial.Weltarel.Data.Model.Body.Shape
+{
+    public enum GeometryType
+    {
+        Rectangle,
+        Circle
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dial.Weltarel.Data.Model.Culture
+{
+    public enum TranslationType
+    {
+        Name,
+        Number,
+        Description
+    }
+}
