@@ -15,7 +15,7 @@ namespace Dial.Weltarel.Data.Extensions
         {
             var curbTiltAngle = roofLight.CurbTiltAngle ?? 0;
             var curbAttachHeight = roofLight.CurbAttachHeight ?? 0;
-            var maxWidth = roofLight.Geometry.MinX ?? 0;
+            var maxWidth = roofLight.Geometry.MaxX ?? 0;
 
             //opening angle [pitch and base are switched, we use the adjacent side]
             var widthTilt = maxWidth - (curbAttachHeight)/(System.Math.Tan(curbTiltAngle))*2;
