@@ -8,8 +8,7 @@ using Dial.Weltarel.Data.Repository.SqlCompact.Base;
 namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl
 {
     /// <summary>
-    /// Product searches over the persistence service; only GetAll and the two text searches are
-    /// implemented.
+    /// Product searches over the persistence service; lists of products are ordered by product type.
     /// </summary>
     public class ProductSearchRepository : IProductSearchRepository
     {
@@ -25,19 +24,13 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl
         }
 
         public IEnumerable<int> GetArticleIdsOfHierarchy(int hierarchyId)
-        {
-            throw new System.NotImplementedException();
-        }
+            => GetAllForHierarchy(_persistenceService.Hierarchy.FindById(hierarchyId)).Select(dls => dls.Id);
 
         public IEnumerable<int> GetAllArticleIdsWithText(string text)
-        {
-            throw new System.NotImplementedException();
-        }
+            => GetAllWithText(text).Select(dls => dls.Id);
 
         public DayLightSystem GetConcreteProductType(DayLightSystem dayLightSystem)
-        {
-            throw new System.NotImplementedException();
-        }
+            => _persistenceService.DayLights.FindById(dayLightSystem.Id);
 
         /// <summary>
         /// Returns all product of the table
@@ -47,14 +40,13 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl
             => _persistenceService.DayLights.GetAll().OrderBy(dls => dls.ProductType);
 
         public IEnumerable<DayLightSystem> GetAllOfType(ProductType productType)
-        {
-            throw new System.NotImplementedException();
-        }
+            => GetAll().Where(dls => dls.ProductType == productType);
 
+        /// <summary>
+        /// The products of the element and of the elements below it.
+        /// </summary>
         public IEnumerable<DayLightSystem> GetAllForHierarchy(HierarchyElement hierarchyElement)
-        {
-            throw new System.NotImplementedException();
-        }
+            => hierarchyElement.GetCurrentAndChildArticle().OrderBy(dls => dls.ProductType);
 
         /// <summary>
         /// Case-insensitive match against any non-null language-dependent marketing text; products
@@ -63,15 +55,14 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl
         /// </summary>
         public IEnumerable<DayLightSystem> GetAllWithText(string text)
         {
-            // Stays a query, so filtering and sorting run in the database when the result is
-            // enumerated, not here.
+            // Stays a query, so filtering runs in the database when the result is enumerated, not
+            // here. ProductType is not mapped, so sorting follows in memory.
             var potentialArticles = _persistenceService.DayLights.QueryAll();
 
             var containingArticles = from dayLightSystem in potentialArticles
                                      where dayLightSystem.MarketingInfo.LangDependentInfos.Any(tc => tc.Content != null && tc.Content.ToLower().Contains(text.ToLower()))
-                                     orderby dayLightSystem.ProductType
                                      select dayLightSystem;
-            return containingArticles;
+            return containingArticles.AsEnumerable().OrderBy(dls => dls.ProductType);
         }
 
         /// <summary>

@@ -15,27 +15,26 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Data = c.Binary(),
-                        FileName = c.String(maxLength: 4000),
+                        Content = c.Binary(),
+                        Md5Hash = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.Id);
             
-            // The key is the pair (MarketingInfoBinaryId, MarketingInfoId), so one binary can be
-            // attached once to each marketing info and reused across several. Deleting a
-            // MarketingInfoBinary cascades to its MarketingInfoFile rows. Deleting a MarketingInfo
-            // does not cascade, so its file rows must be removed first.
+            // The key is the pair (Id, MarketingInfoId). Deleting a MarketingInfoBinary cascades to
+            // its MarketingInfoFile rows. Deleting a MarketingInfo does not cascade, so its file
+            // rows must be removed first.
             CreateTable(
                 "dbo.MarketingInfoFile",
                 c => new
                     {
-                        MarketingInfoBinaryId = c.Int(nullable: false),
+                        Id = c.Int(nullable: false, identity: true),
                         MarketingInfoId = c.Int(nullable: false),
-                        Description = c.String(maxLength: 4000),
-                        Order = c.Int(nullable: false),
-                        FromMonth = c.Int(nullable: false),
-                        ToMonth = c.Int(nullable: false),
+                        Name = c.String(maxLength: 4000),
+                        FileType = c.Int(nullable: false),
+                        SortNo = c.Int(nullable: false),
+                        MarketingInfoBinaryId = c.Int(nullable: false),
                     })
-                .PrimaryKey(t => new { t.MarketingInfoBinaryId, t.MarketingInfoId })
+                .PrimaryKey(t => new { t.Id, t.MarketingInfoId })
                 .ForeignKey("dbo.MarketingInfo", t => t.MarketingInfoId)
                 .ForeignKey("dbo.MarketingInfoBinary", t => t.MarketingInfoBinaryId, cascadeDelete: true)
                 .Index(t => t.MarketingInfoId)
@@ -46,61 +45,56 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Language = c.String(maxLength: 4000),
+                        Type = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.Id);
             
-            // Every system must belong to a HierarchyElement, and that key does not cascade. A
-            // hierarchy element with systems under it cannot be deleted until those systems are
-            // removed or moved. GeometryId is nullable here and is not constrained by a foreign
-            // key from this table.
+            // All product types share this table, told apart by Discriminator. A system may belong
+            // to a HierarchyElement, and that key does not cascade. A hierarchy element with
+            // systems under it cannot be deleted until those systems are removed or moved.
             CreateTable(
                 "dbo.DayLightSystem",
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Guid = c.Guid(nullable: false),
-                        HierarchyId = c.Int(nullable: false),
-                        GeometryId = c.Int(),
-                        Name = c.String(nullable: false, maxLength: 128),
-                        PyrocloudID = c.Int(),
-                        NumberOfDaysPerMonth = c.Double(),
-                        Longitude = c.Double(),
-                        Latitude = c.Double(),
-                        DcToAcDeratingFactor = c.Double(),
-                        GroundAlbedo = c.Double(),
-                        TimeZoneOffset = c.Double(),
-                        DaylightSavingShiftInHours = c.Double(),
-                        Compass = c.Double(),
-                        PlantSize = c.Int(nullable: false),
+                        InternalIdentifier = c.Guid(nullable: false),
+                        HierarchyId = c.Int(),
+                        MountingPlace = c.Int(nullable: false),
+                        FixPoint = c.Int(),
+                        Thickness = c.Double(),
+                        Thickness1 = c.Double(),
+                        Thickness2 = c.Double(),
+                        MeanSproutFactor = c.Double(),
+                        CurbAttachHeight = c.Double(),
+                        CurbTiltAngle = c.Double(),
+                        Discriminator = c.String(nullable: false, maxLength: 128),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("dbo.HierarchyElement", t => t.HierarchyId)
                 .Index(t => t.HierarchyId);
             
             // The foreign key runs from Geometry.GeometryId to DayLightSystem.Id. Despite the
-            // column name, each row points at its owning system, and one system can have several
-            // geometry rows. Active is a required flag with no default, so inserts must set it.
+            // column name, each row points at its owning system, and deleting the system deletes
+            // its geometry.
             CreateTable(
                 "dbo.Geometry",
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
+                        GeometryType = c.Int(nullable: false),
+                        IsAdjustable = c.Boolean(nullable: false),
+                        MinX = c.Double(),
+                        MaxX = c.Double(),
+                        MinY = c.Double(),
+                        MaxY = c.Double(),
+                        StepX = c.Double(),
+                        StepY = c.Double(),
+                        MaxSurface = c.Double(),
+                        Rise = c.Double(),
                         GeometryId = c.Int(nullable: false),
-                        Active = c.Boolean(nullable: false),
-                        _Gwp = c.Double(),
-                        _Ggi = c.Double(),
-                        _Upf = c.Double(),
-                        _TcoC = c.Double(),
-                        _TcoNs = c.Double(),
-                        _TcdC = c.Double(),
-                        _TcdNs = c.Double(),
-                        _RefC = c.Double(),
-                        _RefNs = c.Double(),
-                        Landscaping = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.Id)
-                .ForeignKey("dbo.DayLightSystem", t => t.GeometryId)
+                .ForeignKey("dbo.DayLightSystem", t => t.GeometryId, cascadeDelete: true)
                 .Index(t => t.GeometryId);
             
             CreateTable(
@@ -108,27 +102,26 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        TranslationDomain = c.Int(nullable: false),
-                        Explanation = c.String(maxLength: 4000),
+                        Type = c.Int(nullable: false),
+                        Content = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.Id);
             
             // This has the same shape as MarketingInfoFile. Deleting the binary cascades, but
             // deleting the HierarchyElement does not, so file rows block removing an element until
-            // they are deleted. FromMonth and ToMonth are plain ints with no range check in the
-            // schema.
+            // they are deleted.
             CreateTable(
                 "dbo.HierarchyFile",
                 c => new
                     {
-                        HierarchyFileBinaryId = c.Int(nullable: false),
+                        Id = c.Int(nullable: false, identity: true),
                         HierarchyId = c.Int(nullable: false),
-                        Description = c.String(maxLength: 4000),
-                        Order = c.Int(nullable: false),
-                        FromMonth = c.Int(nullable: false),
-                        ToMonth = c.Int(nullable: false),
+                        Name = c.String(maxLength: 4000),
+                        FileType = c.Int(nullable: false),
+                        SortNo = c.Int(nullable: false),
+                        HierarchyFileBinaryId = c.Int(nullable: false),
                     })
-                .PrimaryKey(t => new { t.HierarchyFileBinaryId, t.HierarchyId })
+                .PrimaryKey(t => new { t.Id, t.HierarchyId })
                 .ForeignKey("dbo.HierarchyFileBinary", t => t.HierarchyFileBinaryId, cascadeDelete: true)
                 .ForeignKey("dbo.HierarchyElement", t => t.HierarchyId)
                 .Index(t => t.HierarchyId)
@@ -139,76 +132,80 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Data = c.Binary(),
-                        FileName = c.String(maxLength: 4000),
+                        Content = c.Binary(),
+                        Md5Hash = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.Id);
             
-            // LayerId is not an identity column, and the key is (LayerId, DayLightSystemId).
-            // Callers must pick LayerId themselves, and it only has to be unique within one
-            // system. For example, systems 1 and 2 can both have a layer 1.
+            // The key is (Id, DayLightSystemId); Id is an identity column. Deleting the system
+            // deletes its layers.
             CreateTable(
                 "dbo.Layer",
                 c => new
                     {
-                        LayerId = c.Int(nullable: false),
+                        Id = c.Int(nullable: false, identity: true),
                         DayLightSystemId = c.Int(nullable: false),
-                        GeometryLayerId = c.Int(nullable: false),
-                        Global_WorkingHeight = c.Double(nullable: false),
+                        Position = c.Int(nullable: false),
+                        LayerGap = c.Double(nullable: false),
                     })
-                .PrimaryKey(t => new { t.LayerId, t.DayLightSystemId })
-                .ForeignKey("dbo.DayLightSystem", t => t.DayLightSystemId)
+                .PrimaryKey(t => new { t.Id, t.DayLightSystemId })
+                .ForeignKey("dbo.DayLightSystem", t => t.DayLightSystemId, cascadeDelete: true)
                 .Index(t => t.DayLightSystemId);
             
             // The composite foreign key to Layer must list its columns in the same order as
-            // Layer's primary key (LayerId, DayLightSystemId). Both foreign keys cascade, so
+            // Layer's primary key (Id, DayLightSystemId). Both foreign keys cascade, so
             // deleting either the layer or the binary removes the LayerFile row.
             CreateTable(
                 "dbo.LayerFile",
                 c => new
                     {
+                        Id = c.Int(nullable: false, identity: true),
+                        LayerId = c.Int(nullable: false),
+                        DayLightSystemId = c.Int(nullable: false),
+                        Name = c.String(maxLength: 4000),
+                        FileType = c.Int(nullable: false),
+                        SortNo = c.Int(nullable: false),
                         LayerFileBinaryId = c.Int(nullable: false),
-                        Layer_LayerId = c.Int(nullable: false),
+                        Layer_Id = c.Int(nullable: false),
                         Layer_DayLightSystemId = c.Int(nullable: false),
-                        Description = c.String(maxLength: 4000),
-                        Order = c.Int(nullable: false),
-                        FromMonth = c.Int(nullable: false),
-                        ToMonth = c.Int(nullable: false),
                     })
-                .PrimaryKey(t => new { t.LayerFileBinaryId, t.Layer_LayerId, t.Layer_DayLightSystemId })
-                .ForeignKey("dbo.Layer", t => new { t.Layer_LayerId, t.Layer_DayLightSystemId }, cascadeDelete: true)
+                .PrimaryKey(t => new { t.Id, t.LayerId, t.DayLightSystemId })
                 .ForeignKey("dbo.LayerFileBinary", t => t.LayerFileBinaryId, cascadeDelete: true)
-                .Index(t => new { t.Layer_LayerId, t.Layer_DayLightSystemId })
-                .Index(t => t.LayerFileBinaryId);
+                .ForeignKey("dbo.Layer", t => new { t.Layer_Id, t.Layer_DayLightSystemId }, cascadeDelete: true)
+                .Index(t => t.LayerFileBinaryId)
+                .Index(t => new { t.Layer_Id, t.Layer_DayLightSystemId });
             
             CreateTable(
                 "dbo.LayerFileBinary",
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Data = c.Binary(),
-                        FileName = c.String(maxLength: 4000),
+                        DayLightSystemId = c.Int(nullable: false),
+                        LayerId = c.Int(nullable: false),
+                        LayerFileId = c.Int(nullable: false),
+                        Content = c.Binary(),
+                        Md5Hash = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.Id);
             
-            // Culture is stored as an int, not a culture name. The schema does not stop several
-            // translations for the same content and culture.
+            // The language is stored as an int Lcid, not a culture name. The schema does not stop
+            // several translations for the same content and language.
             CreateTable(
                 "dbo.Translation",
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
                         TranslatableContentId = c.Int(nullable: false),
-                        Culture = c.Int(nullable: false),
-                        Text = c.String(maxLength: 4000),
+                        Lcid = c.Int(nullable: false),
+                        Content = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.Id)
-                .ForeignKey("dbo.TranslatableContent", t => t.TranslatableContentId)
+                .ForeignKey("dbo.TranslatableContent", t => t.TranslatableContentId, cascadeDelete: true)
                 .Index(t => t.TranslatableContentId);
             
             // This is the join table for the many-to-many link between TranslatableContent and
             // LanguageDependentObject. Its composite key prevents the same pair from being stored
-            // twice. Neither key cascades, so links must be removed before either side is deleted.
+            // twice. Both keys cascade, so deleting either side removes its links.
             CreateTable(
                 "dbo.TranslatableContentLanguageDependentObject",
                 c => new
@@ -217,8 +214,8 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
                         LanguageDependentObject_Id = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => new { t.TranslatableContent_Id, t.LanguageDependentObject_Id })
-                .ForeignKey("dbo.TranslatableContent", t => t.TranslatableContent_Id)
-                .ForeignKey("dbo.LanguageDependentObject", t => t.LanguageDependentObject_Id)
+                .ForeignKey("dbo.TranslatableContent", t => t.TranslatableContent_Id, cascadeDelete: true)
+                .ForeignKey("dbo.LanguageDependentObject", t => t.LanguageDependentObject_Id, cascadeDelete: true)
                 .Index(t => t.TranslatableContent_Id)
                 .Index(t => t.LanguageDependentObject_Id);
             
@@ -232,19 +229,21 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
                     {
                         Id = c.Int(nullable: false),
                         GeometryId = c.Int(nullable: false),
-                        ComponentId = c.Int(nullable: false),
-                        MaterialId = c.Int(nullable: false),
-                        Active = c.Boolean(nullable: false),
-                        Tco = c.Double(nullable: false),
-                        Tcd = c.Double(nullable: false),
-                        Ref = c.Double(nullable: false),
-                        R = c.Double(nullable: false),
-                        Augm = c.Double(nullable: false),
-                        Eqmo = c.Double(nullable: false),
+                        MaterialAssignment = c.Int(nullable: false),
+                        MaterialType = c.Int(nullable: false),
+                        HasAlpha = c.Boolean(nullable: false),
+                        Transmission = c.Double(nullable: false),
+                        ColorR = c.Double(nullable: false),
+                        ColorG = c.Double(nullable: false),
+                        ColorB = c.Double(nullable: false),
+                        Reflection = c.Double(nullable: false),
+                        Mirroring = c.Double(nullable: false),
+                        RefractiveIndex = c.Double(nullable: false),
+                        Shininess = c.Double(nullable: false),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("dbo.LanguageDependentObject", t => t.Id)
-                .ForeignKey("dbo.Geometry", t => t.GeometryId)
+                .ForeignKey("dbo.Geometry", t => t.GeometryId, cascadeDelete: true)
                 .Index(t => t.Id)
                 .Index(t => t.GeometryId);
             
@@ -264,48 +263,49 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
                 .Index(t => t.Id)
                 .Index(t => t.ParentId);
             
-            // The foreign key (LayerId, DayLightSystemId) must match an existing Layer pair. A
-            // material cannot point at a layer belonging to a different system than the one named
-            // in DayLightSystemId.
+            // The foreign key (Layer_Id, Layer_DayLightSystemId) must match an existing Layer pair.
+            // Deleting the layer deletes its material.
             CreateTable(
                 "dbo.LayerMaterial",
                 c => new
                     {
                         Id = c.Int(nullable: false),
-                        LayerId = c.Int(nullable: false),
+                        Layer_Id = c.Int(nullable: false),
+                        Layer_DayLightSystemId = c.Int(nullable: false),
                         DayLightSystemId = c.Int(nullable: false),
-                        ComponentId = c.Int(nullable: false),
-                        MaterialId = c.Int(nullable: false),
-                        Active = c.Boolean(nullable: false),
-                        Tco = c.Double(nullable: false),
-                        Tcd = c.Double(nullable: false),
-                        Ref = c.Double(nullable: false),
-                        R = c.Double(nullable: false),
-                        Augm = c.Double(nullable: false),
-                        Eqmo = c.Double(nullable: false),
+                        MaterialAssignment = c.Int(nullable: false),
+                        MaterialType = c.Int(nullable: false),
+                        HasAlpha = c.Boolean(nullable: false),
+                        Transmission = c.Double(nullable: false),
+                        ColorR = c.Double(nullable: false),
+                        ColorG = c.Double(nullable: false),
+                        ColorB = c.Double(nullable: false),
+                        Reflection = c.Double(nullable: false),
+                        Mirroring = c.Double(nullable: false),
+                        RefractiveIndex = c.Double(nullable: false),
+                        Shininess = c.Double(nullable: false),
                     })
                 .PrimaryKey(t => t.Id)
-                .ForeignKey("dbo.Layer", t => new { t.LayerId, t.DayLightSystemId })
                 .ForeignKey("dbo.LanguageDependentObject", t => t.Id)
+                .ForeignKey("dbo.Layer", t => new { t.Layer_Id, t.Layer_DayLightSystemId }, cascadeDelete: true)
                 .Index(t => t.Id)
-                .Index(t => new { t.LayerId, t.DayLightSystemId });
+                .Index(t => new { t.Layer_Id, t.Layer_DayLightSystemId });
             
-            // DayLightSystemId is nullable, so marketing info can exist without a system. The
-            // schema does not enforce that ValidFrom is earlier than ValidTo. Id is shared with
-            // LanguageDependentObject, like the other derived tables.
+            // DayLightSystemId is nullable, so marketing info can exist without a system. Id is
+            // shared with LanguageDependentObject, like the other derived tables.
             CreateTable(
                 "dbo.MarketingInfo",
                 c => new
                     {
                         Id = c.Int(nullable: false),
                         DayLightSystemId = c.Int(),
-                        ValidFrom = c.DateTime(nullable: false),
-                        ValidTo = c.DateTime(nullable: false),
-                        InputForCreatorLabel = c.String(maxLength: 4000),
+                        CreatedOn = c.DateTime(nullable: false),
+                        LastUpdate = c.DateTime(nullable: false),
+                        Manufacturer = c.String(maxLength: 4000),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("dbo.LanguageDependentObject", t => t.Id)
-                .ForeignKey("dbo.DayLightSystem", t => t.DayLightSystemId)
+                .ForeignKey("dbo.DayLightSystem", t => t.DayLightSystemId, cascadeDelete: true)
                 .Index(t => t.Id)
                 .Index(t => t.DayLightSystemId);
             
@@ -323,7 +323,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
             // used. Otherwise the generated constraint name does not match and the drop fails.
             DropForeignKey("dbo.MarketingInfo", "DayLightSystemId", "dbo.DayLightSystem");
             DropForeignKey("dbo.MarketingInfo", "Id", "dbo.LanguageDependentObject");
-            DropForeignKey("dbo.LayerMaterial", new[] { "LayerId", "DayLightSystemId" }, "dbo.Layer");
+            DropForeignKey("dbo.LayerMaterial", new[] { "Layer_Id", "Layer_DayLightSystemId" }, "dbo.Layer");
             DropForeignKey("dbo.LayerMaterial", "Id", "dbo.LanguageDependentObject");
             DropForeignKey("dbo.HierarchyElement", "ParentId", "dbo.HierarchyElement");
             DropForeignKey("dbo.HierarchyElement", "Id", "dbo.LanguageDependentObject");
@@ -334,7 +334,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
             DropForeignKey("dbo.Translation", "TranslatableContentId", "dbo.TranslatableContent");
             DropForeignKey("dbo.TranslatableContentLanguageDependentObject", "LanguageDependentObject_Id", "dbo.LanguageDependentObject");
             DropForeignKey("dbo.TranslatableContentLanguageDependentObject", "TranslatableContent_Id", "dbo.TranslatableContent");
-            DropForeignKey("dbo.LayerFile", new[] { "Layer_LayerId", "Layer_DayLightSystemId" }, "dbo.Layer");
+            DropForeignKey("dbo.LayerFile", new[] { "Layer_Id", "Layer_DayLightSystemId" }, "dbo.Layer");
             DropForeignKey("dbo.LayerFile", "LayerFileBinaryId", "dbo.LayerFileBinary");
             DropForeignKey("dbo.Layer", "DayLightSystemId", "dbo.DayLightSystem");
             DropForeignKey("dbo.HierarchyFile", "HierarchyId", "dbo.HierarchyElement");
@@ -343,7 +343,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
             DropForeignKey("dbo.Geometry", "GeometryId", "dbo.DayLightSystem");
             DropIndex("dbo.MarketingInfo", new[] { "DayLightSystemId" });
             DropIndex("dbo.MarketingInfo", new[] { "Id" });
-            DropIndex("dbo.LayerMaterial", new[] { "LayerId", "DayLightSystemId" });
+            DropIndex("dbo.LayerMaterial", new[] { "Layer_Id", "Layer_DayLightSystemId" });
             DropIndex("dbo.LayerMaterial", new[] { "Id" });
             DropIndex("dbo.HierarchyElement", new[] { "ParentId" });
             DropIndex("dbo.HierarchyElement", new[] { "Id" });
@@ -352,7 +352,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Migrations
             DropIndex("dbo.TranslatableContentLanguageDependentObject", new[] { "LanguageDependentObject_Id" });
             DropIndex("dbo.TranslatableContentLanguageDependentObject", new[] { "TranslatableContent_Id" });
             DropIndex("dbo.Translation", new[] { "TranslatableContentId" });
-            DropIndex("dbo.LayerFile", new[] { "Layer_LayerId", "Layer_DayLightSystemId" });
+            DropIndex("dbo.LayerFile", new[] { "Layer_Id", "Layer_DayLightSystemId" });
             DropIndex("dbo.LayerFile", new[] { "LayerFileBinaryId" });
             DropIndex("dbo.Layer", new[] { "DayLightSystemId" });
             DropIndex("dbo.HierarchyFile", new[] { "HierarchyFileBinaryId" });

@@ -1,0 +1,63 @@
+using System.Linq;
+using Dial.Weltarel.Data.Model.Article;
+using Dial.Weltarel.Data.Model.Culture;
+using Dial.Weltarel.Data.Model.Marketing;
+using Xunit;
+
+namespace Dial.Weltarel.Tests
+{
+    public class ServiceTests : CatalogTest
+    {
+        [CatalogFact]
+        public void MergeTranslationsJoinsEqualTextsOfTwoOwners()
+        {
+            // RoofLights is a plain StandardRepository: it stores the texts as they come.
+            Service.RoofLights.Add(Products.New<RoofLightSystem>("Dome"));
+            var twin = Products.New<RoofLightSystem>("Twin");
+            twin.MarketingInfo.DefaultArticleName = "Dome";
+            Service.RoofLights.Add(twin);
+            Assert.Equal(2, Service.TranslatableContents.GetAll().Count(t => t.Content == "Dome"));
+
+            Service.CultureEntityHandler.MergeTranslations();
+
+            var stored = Reopen();
+            var dome = stored.TranslatableContents.GetAll().Single(t => t.Content == "Dome");
+            Assert.Equal(2, dome.Parents.Count);
+            Assert.All(stored.RoofLights.GetAll(), roofLight => Assert.Equal("Dome", roofLight.MarketingInfo.DefaultArticleName));
+        }
+
+        [CatalogFact]
+        public void DiscardChangesReturnsEntitiesToTheirStoredState()
+        {
+            Service.Films.Add(Products.New<FilmSystem>("Film"));
+            var film = Service.Films.GetAll().Single();
+            var layer = film.Layers.First();
+            film.Thickness = 9;
+            Service.DbContext.Layers.Remove(layer);
+            Service.DbContext.TranslatableContents.Add(new TranslatableContent { Content = "Added", Type = TranslationType.Name });
+
+            Service.DiscardChanges();
+            Service.SaveChanges();
+
+            var stored = Reopen().Films.GetAll().Single();
+            Assert.Equal(0, stored.Thickness);
+            Assert.Equal(2, stored.Layers.Count);
+            Assert.DoesNotContain(Reopen().TranslatableContents.GetAll(), t => t.Content == "Added");
+        }
+
+        [CatalogFact]
+        public void SqlAndTheStandardRepositoryMembers()
+        {
+            var text = Service.TranslatableContents.Create();
+            text.Content = "Created";
+            Service.TranslatableContents.Add(text);
+
+            Assert.Equal(1, Service.SqlQuery<int>("SELECT COUNT(*) FROM HierarchyElement").Single());
+            Assert.Equal(1, Service.SqlQuery(typeof(int), "SELECT COUNT(*) FROM TranslatableContent WHERE Content = @p0", "Created").Cast<int>().Single());
+            Assert.Equal(1, Service.ExecuteSqlCommand("UPDATE TranslatableContent SET Content = @p0 WHERE Content = @p1", "Renamed", "Created"));
+            Assert.Equal("Renamed", Reopen().TranslatableContents.FindById(text.Id).Content);
+            Assert.Equal("Renamed", Reopen().TranslatableContents.QueryAll().Single(t => t.Id == text.Id).Content);
+            Assert.Null(Service.TranslatableContents.FindById(999));
+        }
+    }
+}
