@@ -1,6 +1,7 @@
 using System.Linq;
 using Dial.Weltarel.Data.Model.Article;
 using Dial.Weltarel.Data.Model.Base;
+using Dial.Weltarel.Data.Model.Culture;
 using Dial.Weltarel.Data.Model.Marketing;
 using Xunit;
 
@@ -31,7 +32,7 @@ namespace Dial.Weltarel.Tests
             Assert.Equal("Product Hierarchy", films.Parent.DefaultName);
             Assert.All(films.Files, f => Assert.Equal(Products.Bytes("icon"), f.Content));
             Assert.Single(stored.HierarchyFileBinaries.GetAll());
-            Assert.Single(stored.TranslatableContents.GetAll(), t => t.Content == "Product Hierarchy");
+            Assert.Single(stored.TranslatableContents.GetAll(), t => t.Content == "Product Hierarchy" && t.Type == TranslationType.Name);
         }
 
         [CatalogFact]
