@@ -37,6 +37,8 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl
             PersistenceService.CultureEntityHandler.RemoveUnusedTranslations();
 
             base.Update(entity);
+            // Texts the update replaced are unlinked only by the save.
+            PersistenceService.CultureEntityHandler.RemoveUnusedTranslations();
         }
 
         public override void Delete(HierarchyElement entity)

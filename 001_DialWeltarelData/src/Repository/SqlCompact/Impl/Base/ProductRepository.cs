@@ -32,6 +32,8 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl.Base
         {
             UpdateReferences(entity);
             SaveChanges();
+            // Texts the update replaced are unlinked only by the save.
+            PersistenceService.CultureEntityHandler.RemoveUnusedTranslations();
             PersistenceService.BinaryEntityHandler.RemoveUnAssignedBinaries();
             SaveChanges();
         }
