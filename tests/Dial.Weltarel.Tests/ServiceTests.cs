@@ -31,9 +31,9 @@ namespace Dial.Weltarel.Tests
         {
             Service.Films.Add(Products.New<FilmSystem>("Film"));
             var film = Service.Films.GetAll().Single();
-            var layer = film.Layers.First();
+            var file = film.MarketingInfo.Files.First();
             film.Thickness = 9;
-            Service.DbContext.Layers.Remove(layer);
+            Service.DbContext.MarketingInfoFiles.Remove(file);
             Service.DbContext.TranslatableContents.Add(new TranslatableContent { Content = "Added", Type = TranslationType.Name });
 
             Service.DiscardChanges();
@@ -41,7 +41,7 @@ namespace Dial.Weltarel.Tests
 
             var stored = Reopen().Films.GetAll().Single();
             Assert.Equal(0, stored.Thickness);
-            Assert.Equal(2, stored.Layers.Count);
+            Assert.Equal(2, stored.MarketingInfo.Files.Count);
             Assert.DoesNotContain(Reopen().TranslatableContents.GetAll(), t => t.Content == "Added");
         }
 
