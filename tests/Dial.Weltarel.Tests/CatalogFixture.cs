@@ -7,6 +7,9 @@ using Dial.Weltarel.Data.Repository.SqlCompact;
 using SqlServerCompact;
 using Xunit;
 
+// Entity Framework's migration check of two contexts created at once collides: one catalogue at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Dial.Weltarel.Tests
 {
     /// <summary>

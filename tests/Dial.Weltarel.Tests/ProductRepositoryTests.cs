@@ -84,6 +84,12 @@ namespace Dial.Weltarel.Tests
             Service.Curtains.Add(kept);
             Service.Films.Add(Products.New<FilmSystem>("Film"));
             Service.Films.Add(Products.New<FilmSystem>("Other"));
+            var dome = Products.New<RoofLightSystem>("Dome");
+            dome.MarketingInfo.Files.Add(Products.File("brochure.pdf", FileType.Pdf, "sheet of Film"));
+            Service.RoofLights.Add(dome);
+            Assert.Equal(8, Service.MarketingInfoBinaries.GetAll().Count());
+
+            Service.RoofLights.Delete(dome);
 
             Service.Films.Delete(Service.Films.GetAll().Single(f => f.MarketingInfo.DefaultArticleName == "Film"));
             Service.DayLights.DeleteRange(Service.Films.GetAll().ToList());
@@ -98,7 +104,7 @@ namespace Dial.Weltarel.Tests
             Assert.Single(stored.MarketingInfos.GetAll());
             Assert.Equal(3, stored.MarketingInfoFiles.GetAll().Count());
             Assert.Equal(3, stored.MarketingInfoBinaries.GetAll().Count());
-            Assert.DoesNotContain(stored.TranslatableContents.GetAll(), t => t.Content.Contains("Film") || t.Content.Contains("Other"));
+            Assert.DoesNotContain(stored.TranslatableContents.GetAll(), t => t.Content.Contains("Film") || t.Content.Contains("Other") || t.Content.Contains("Dome"));
             Assert.Contains(stored.TranslatableContents.GetAll(), t => t.Content == "RAL 9010");
         }
     }

@@ -11,19 +11,23 @@ namespace Dial.Weltarel.Tests
         [CatalogFact]
         public void MergeTranslationsJoinsEqualTextsOfTwoOwners()
         {
-            // RoofLights is a plain StandardRepository: it stores the texts as they come.
-            Service.RoofLights.Add(Products.New<RoofLightSystem>("Dome"));
-            var twin = Products.New<RoofLightSystem>("Twin");
-            twin.MarketingInfo.DefaultArticleName = "Dome";
-            Service.RoofLights.Add(twin);
-            Assert.Equal(2, Service.TranslatableContents.GetAll().Count(t => t.Content == "Dome"));
+            Service.Films.Add(Products.New<FilmSystem>("Dome"));
+            var twin = Products.New<FilmSystem>("Twin");
+            Service.Films.Add(twin);
+            // As in a catalogue written before Add shared texts: the second owner's name is an equal row of its own.
+            var twinName = twin.MarketingInfo.LangDependentInfos.Single(t => t.Content == "Twin").Id;
+            Service.ExecuteSqlCommand("INSERT INTO TranslatableContent (Type, Content) VALUES (@p0, @p1)", (int)TranslationType.Name, "Dome");
+            Service.ExecuteSqlCommand("UPDATE TranslatableContentLanguageDependentObject SET TranslatableContent_Id = (SELECT MAX(Id) FROM TranslatableContent) " +
+                                      "WHERE LanguageDependentObject_Id = @p0 AND TranslatableContent_Id = @p1", twin.MarketingInfo.Id, twinName);
+            var catalog = Reopen();
+            Assert.Equal(2, catalog.TranslatableContents.GetAll().Count(t => t.Content == "Dome"));
 
-            Service.CultureEntityHandler.MergeTranslations();
+            catalog.CultureEntityHandler.MergeTranslations();
 
             var stored = Reopen();
             var dome = stored.TranslatableContents.GetAll().Single(t => t.Content == "Dome");
             Assert.Equal(2, dome.Parents.Count);
-            Assert.All(stored.RoofLights.GetAll(), roofLight => Assert.Equal("Dome", roofLight.MarketingInfo.DefaultArticleName));
+            Assert.All(stored.Films.GetAll(), film => Assert.Equal("Dome", film.MarketingInfo.DefaultArticleName));
         }
 
         [CatalogFact]

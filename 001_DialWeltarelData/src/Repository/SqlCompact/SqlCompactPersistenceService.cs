@@ -96,9 +96,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact
             DayLights = new ProductRepository<DayLightSystem>(this);
             Roofs = new ProductRepository<RoofSystem>(this);
             Facades = new ProductRepository<FacadeSystem>(this);
-            // RoofLights uses the standard repository rather than the product repository the other
-            // product types use.
-            RoofLights = new StandardRepository<RoofLightSystem>(this);
+            RoofLights = new ProductRepository<RoofLightSystem>(this);
             Films = new ProductRepository<FilmSystem>(this);
             PrismaticGlasses = new ProductRepository<PrismaticGlassSystem>(this);
             Curtains = new ProductRepository<CurtainSystem>(this);
