@@ -79,5 +79,23 @@ namespace Dial.Weltarel.Tests
             Assert.Equal(Products.Bytes("icon"), stored.HierarchyFileBinaries.GetAll().Single().Content);
             Assert.DoesNotContain(stored.TranslatableContents.GetAll(), t => t.Content.Contains("Films"));
         }
+
+        [CatalogFact]
+        public void AFailedDeleteKeepsTheElementAndIsNotRetried()
+        {
+            var films = AddElement("Films", "icon");
+            var film = Products.New<FilmSystem>("Film");
+            film.Hierarchy = films;
+            Service.Films.Add(film);
+
+            // A service that has not loaded the product: the database refuses the delete.
+            var catalog = Reopen();
+            Assert.ThrowsAny<System.Exception>(() => catalog.Hierarchy.Delete(catalog.Hierarchy.FindById(films.Id)));
+            catalog.TranslatableContents.Add(new TranslatableContent { Content = "Next", Type = TranslationType.Name });
+
+            var stored = Reopen().Hierarchy.GetAll().Single(h => h.DefaultName == "Films");
+            Assert.Equal(Products.Bytes("icon"), stored.Files.Single().Content);
+            Assert.Single(stored.DayLightSystems);
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using Dial.Weltarel.Data.Model.Article;
 using Dial.Weltarel.Data.Model.Article.Base;
 using Dial.Weltarel.Data.Model.Base;
+using Dial.Weltarel.Data.Model.Body.Shape;
 using Dial.Weltarel.Data.Model.Culture;
 using Dial.Weltarel.Data.Model.Marketing;
 using Xunit;
@@ -51,10 +52,18 @@ namespace Dial.Weltarel.Tests
             second.MarketingInfo.DefaultDescriptionText = "About Film";
             second.MarketingInfo.Files.Add(Products.File("other.pdf", FileType.Pdf, "sheet of Film"));
             Service.Curtains.Add(second);
+            var lamella = Products.New<LamellarSystem>("Lamella");
+            lamella.TopMaterial.SetLdi("RAL 9010", TranslationType.Description);
+            lamella.Geometry.Materials.Add(new GeometryMaterial().WithDefaultValues(MaterialAssignment.LamellaBottom, MaterialType.Metal));
+            Service.Lamellars.Add(lamella);
 
             var stored = Reopen();
-            Assert.Equal(4, stored.MarketingInfoBinaries.GetAll().Count());
+            Assert.Equal(6, stored.MarketingInfoBinaries.GetAll().Count());
             Assert.Equal(2, stored.TranslatableContents.GetAll().Single(t => t.Content == "About Film").Parents.Count);
+            // Equal texts of another type stay apart.
+            var top = stored.Lamellars.GetAll().Single().TopMaterial;
+            Assert.Equal("RAL 9010", top.DefaultName);
+            Assert.Equal("RAL 9010", top.GetLdi(TranslationType.Description));
         }
 
         [CatalogFact]
@@ -74,6 +83,23 @@ namespace Dial.Weltarel.Tests
             Assert.Equal(Products.Bytes("new sheet"), storedFilm.MarketingInfo.Files.Single(f => f.FileType == FileType.Pdf).Content);
             Assert.DoesNotContain(stored.TranslatableContents.GetAll(), t => t.Content == "About Film");
             Assert.DoesNotContain(stored.MarketingInfoBinaries.GetAll(), b => b.Content != null && b.Md5Hash == new MarketingInfoBinary(Products.Bytes("sheet of Film")).Md5Hash);
+        }
+
+        [CatalogFact]
+        public void AFailedDeleteKeepsTheProductAndIsNotRetried()
+        {
+            Service.Films.Add(Products.New<FilmSystem>("Film"));
+            var film = Service.Films.GetAll().Single();
+            // Another service removes one of its files: this service's delete finds a row gone and fails.
+            var other = Reopen();
+            other.MarketingInfoFiles.Delete(other.MarketingInfoFiles.GetAll().First());
+
+            Assert.ThrowsAny<System.Exception>(() => Service.Films.Delete(film));
+            Service.Films.Add(Products.New<FilmSystem>("Next"));
+
+            var stored = Reopen().Films.GetAll();
+            Assert.Equal(new[] { "Film", "Next" }, stored.Select(f => f.ToString()).OrderBy(n => n));
+            Assert.Equal(2, stored.Single(f => f.ToString() == "Film").Layers.Count);
         }
 
         [CatalogFact]

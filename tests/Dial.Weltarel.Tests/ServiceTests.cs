@@ -37,6 +37,7 @@ namespace Dial.Weltarel.Tests
             var film = Service.Films.GetAll().Single();
             var file = film.MarketingInfo.Files.First();
             film.Thickness = 9;
+            file.Name = "changed.pdf";
             Service.DbContext.MarketingInfoFiles.Remove(file);
             Service.DbContext.TranslatableContents.Add(new TranslatableContent { Content = "Added", Type = TranslationType.Name });
 
@@ -46,6 +47,7 @@ namespace Dial.Weltarel.Tests
             var stored = Reopen().Films.GetAll().Single();
             Assert.Equal(0, stored.Thickness);
             Assert.Equal(2, stored.MarketingInfo.Files.Count);
+            Assert.DoesNotContain(stored.MarketingInfo.Files, f => f.Name == "changed.pdf");
             Assert.DoesNotContain(Reopen().TranslatableContents.GetAll(), t => t.Content == "Added");
         }
 

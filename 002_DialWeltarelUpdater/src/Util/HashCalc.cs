@@ -49,6 +49,7 @@ namespace Dial.Weltarel.Updater.Util
         /// </summary>
         protected string ComputeHash(HashAlgorithm hashAlgorithm, string filePath)
         {
+            using (hashAlgorithm)
             using (var filestream = File.OpenRead(filePath))
             {
                 var hash = BitConverter.ToString(hashAlgorithm.ComputeHash(filestream)).ToLower();

@@ -190,9 +190,9 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact
                         set.Remove(entity);
                         break;
                     case EntityState.Deleted:
-                        // A Deleted entry is marked Modified rather than Unchanged, so its current
-                        // values will be written back on the next save.
-                        entry.State = EntityState.Modified;
+                        // A Deleted entry is marked Unchanged, so the next save neither deletes nor
+                        // writes it.
+                        entry.State = EntityState.Unchanged;
                         break;
                     case EntityState.Modified:
                         // Reload reads the row again and overwrites in-memory edits; it costs one
@@ -201,6 +201,12 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact
                         break;
                 }
             }
+
+            // Links that a delete removed with its entities (such as texts and layers) come back
+            // too.
+            ((IObjectContextAdapter)DbContext).ObjectContext.ObjectStateManager
+                .GetObjectStateEntries(EntityState.Deleted).Where(e => e.IsRelationship).ToList()
+                .ForEach(e => e.ChangeState(EntityState.Unchanged));
         }
 
         /// <summary>

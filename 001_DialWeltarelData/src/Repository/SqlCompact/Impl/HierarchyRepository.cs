@@ -69,7 +69,14 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl
             catch (Exception)
             {
                 transaction.Rollback();
+                // Discards the pending deletes so a failed delete is not retried by the next
+                // SaveChanges.
+                PersistenceService.DiscardChanges();
                 throw;
+            }
+            finally
+            {
+                transaction.Dispose();
             }
         }
 

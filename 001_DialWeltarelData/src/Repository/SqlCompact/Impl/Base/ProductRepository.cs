@@ -71,18 +71,22 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl.Base
                 SaveChanges();
 
                 transaction.Commit();
-                // Runs after Commit and outside the rollback, so a failure here leaves the product
-                // deleted.
-                PersistenceService.BinaryEntityHandler.RemoveUnAssignedBinaries();
             }
             catch (Exception)
             {
                 transaction.Rollback();
-                // Drops the entity from the local cache so a failed delete is not retried by the
-                // next SaveChanges.
-                DbContext.DayLights.Local.Remove(entity);
+                // Discards the pending deletes so a failed delete is not retried by the next
+                // SaveChanges.
+                PersistenceService.DiscardChanges();
                 throw;
             }
+            finally
+            {
+                transaction.Dispose();
+            }
+            // Runs after Commit and outside the rollback, so a failure here leaves the product
+            // deleted.
+            PersistenceService.BinaryEntityHandler.RemoveUnAssignedBinaries();
         }
 
         public override void DeleteRange(System.Collections.Generic.IEnumerable<T> entities)

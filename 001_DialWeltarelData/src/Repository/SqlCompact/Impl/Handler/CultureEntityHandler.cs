@@ -96,7 +96,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl.Handler
             {
                 foreach (var newLdi in newLdis.ToList())
                 {
-                    var existingLdi = newLdis.Except(new[] { newLdi }).ToList().FirstOrDefault(ldi => ldi.Content == newLdi.Content);
+                    var existingLdi = newLdis.Except(new[] { newLdi }).ToList().FirstOrDefault(ldi => ldi.Content == newLdi.Content && ldi.Type == newLdi.Type);
 
                     // Id -1 marks an entry already dropped as a duplicate, so two equal entries
                     // never drop each other. The first parent then takes the remaining one.
