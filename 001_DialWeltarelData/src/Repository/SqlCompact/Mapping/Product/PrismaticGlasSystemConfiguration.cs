@@ -9,7 +9,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Mapping.Product
         /// </summary>
         public PrismaticGlasSystemConfiguration()
         {
-            Ignore(film => film.Material );
+            Ignore(prismaticGlass => prismaticGlass.Material );
         }
     }
 }

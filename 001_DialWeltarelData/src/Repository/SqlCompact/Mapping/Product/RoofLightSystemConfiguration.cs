@@ -9,7 +9,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Mapping.Product
         /// </summary>
         public RoofLightSystemConfiguration()
         {
-            Ignore(film => film.CurbMaterial);
+            Ignore(roofLight => roofLight.CurbMaterial);
         }
     }
 }
