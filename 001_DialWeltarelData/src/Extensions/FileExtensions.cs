@@ -21,8 +21,7 @@ namespace Dial.Weltarel.Data.Extensions
         {
             // Shares the hashing path with the IFileBinary overload so both produce identical
             // strings.
-            var hash = GetMd5Hash(@file.Content);
-            return hash;
+            return GetMd5Hash(file.Content);
         }
 
         /// <summary>
@@ -32,8 +31,7 @@ namespace Dial.Weltarel.Data.Extensions
         /// <returns>Md5 Hash der Datei.</returns>
         public static string CalculateMd5Hash(this IFileBinary file)
         {
-            var hash = GetMd5Hash(@file.Content);
-            return hash;
+            return GetMd5Hash(file.Content);
         }
 
         /// <summary>

@@ -72,12 +72,6 @@ namespace Dial.Weltarel.Data.Model.Culture
             // type is allowed.
             var defaultContentObject = LangDependentInfos
                 .SingleOrDefault(ldc => ldc.Type == translationType);
-            if (defaultContentObject != null)
-            {
-                return defaultContentObject.Content;
-            }
-            
-            defaultContentObject = LangDependentInfos.SingleOrDefault(ldc => ldc.Type == translationType);
             return defaultContentObject?.Content;
         }
 

@@ -74,10 +74,8 @@ namespace Dial.Weltarel.Data.Model.Marketing
             if (Id == id)
                 return this;
 
-            var result =
-                Childs.Select(child => child.FindChild(id))
-                    .FirstOrDefault(childResult => childResult != null);
-            return result;
+            return Childs.Select(child => child.FindChild(id))
+                .FirstOrDefault(childResult => childResult != null);
         }
 
         /// <summary>
@@ -87,9 +85,7 @@ namespace Dial.Weltarel.Data.Model.Marketing
         public IEnumerable<DayLightSystem> GetCurrentAndChildArticle()
         {
             var childs = Childs.SelectMany(child => child.GetCurrentAndChildArticle());
-            var hierarchyArticle = DayLightSystems.Union(childs).Distinct();
-
-            return hierarchyArticle;
+            return DayLightSystems.Union(childs).Distinct();
         }
 
 
@@ -99,11 +95,8 @@ namespace Dial.Weltarel.Data.Model.Marketing
         /// </summary>
         public IEnumerable<HierarchyElement> GetCurrentAndChildHierarchy()
         {
-            var current = Childs;
             var childs = Childs.ToList().SelectMany(element => element.GetCurrentAndChildHierarchy());
-            var hierarchieElement = current.Union(childs).Distinct();
-
-            return hierarchieElement;
+            return Childs.Union(childs).Distinct();
         }
 
         /// <summary>

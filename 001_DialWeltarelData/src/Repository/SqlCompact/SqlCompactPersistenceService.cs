@@ -220,8 +220,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact
         {
             // The result runs only when enumerated, against whatever DbContext is current at that
             // time.
-            var result = DbContext.Database.SqlQuery(type, sql, parameter);
-            return result;
+            return DbContext.Database.SqlQuery(type, sql, parameter);
         }
 
         /// <summary>
@@ -233,8 +232,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact
         /// <returns>The entity instances retrieved.</returns>
         public DbRawSqlQuery<T> SqlQuery<T>(string sql, params object[] parameter)
         {
-            var result = DbContext.Database.SqlQuery<T>(sql, parameter);
-            return result;
+            return DbContext.Database.SqlQuery<T>(sql, parameter);
         }
 
         /// <summary>
@@ -245,8 +243,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact
         /// <returns>The number of rows affected</returns>
         public int ExecuteSqlCommand(string sql, params object[] parameter)
         {
-            var result = DbContext.Database.ExecuteSqlCommand(sql, parameter);
-            return result;
+            return DbContext.Database.ExecuteSqlCommand(sql, parameter);
         }
 
         public void Dispose()

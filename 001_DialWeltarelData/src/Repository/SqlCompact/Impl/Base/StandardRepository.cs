@@ -33,8 +33,7 @@ namespace Dial.Weltarel.Data.Repository.SqlCompact.Impl.Base
 
         public virtual T FindById(int id)
         {
-            var result = DbSet.Find(id);
-            return result;
+            return DbSet.Find(id);
         }
 
         public virtual T Create()
